@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Rocks its object's local rotation back and forth, up to maxDistance degrees on each axis.
+/// </summary>
+public class RotationSway : MonoBehaviour {
+	public Vector3 maxDistance;
+	public float speed = 1f;
+
+	private float _time;
+
+	private void Update() {
+		_time += Time.deltaTime;
+		transform.localRotation = Quaternion.Euler(maxDistance * Mathf.Sin(_time * speed));
+	}
+}
