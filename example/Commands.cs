@@ -14,7 +14,8 @@ public static class Commands {
 		if(words.Length == 0) {
 			return;
 		}
-		float number = words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 0f;
+		float number;
+		float.TryParse(words.Length > 1 ? words[1] : "0", NumberStyles.Float, CultureInfo.InvariantCulture, out number);
 		switch(words[0]) {
 			case "wait":
 				EngineHost.Run(number);
@@ -75,7 +76,7 @@ public static class Commands {
 		}
 		GameObject player = GameObject.FindGameObjectWithTag("Player");
 		if(player != null) {
-			Console.WriteLine("Player at " + player.transform.position);
+			Console.WriteLine("Player " + player.name + " at " + player.transform.position);
 		}
 	}
 

@@ -25,7 +25,7 @@ public static class Scenes {
 			return;
 		}
 		// The project's gravity setting.
-		Physics2D.gravity = new Vector2(0f, -40f);
+		Physics2D.gravity = new Vector2(0f, -30f);
 
 		_ringPrefab = EngineHost.Prefab(CreateRing);
 		_coinPrefab = EngineHost.Prefab(() => {
@@ -134,11 +134,11 @@ public static class Scenes {
 		Ring ring = root.AddComponent<Ring>();
 		root.AddComponent<ThemeObjectColorer>();
 		ring.RingObject = Child("RingObject", root);
-		ring.RingObject.transform.localPosition = new Vector3(0f, 1f, 0f);
+		ring.RingObject.transform.localPosition = new Vector3(0f, 1.3f, 0f);
 		ring.RingSpriteRenderer = Placeholder("RingSprite", ring.RingObject).GetComponent<SpriteRenderer>();
 		ring.RingBackSpriteRenderer = Placeholder("RingBack", ring.RingObject).GetComponent<SpriteRenderer>();
 		ring.SpikesSpriteRenderer = Box(Placeholder("Spikes", root), "Enemy", new Vector2(0.5f, 0.5f), new Vector2(0f, 0.25f)).GetComponent<SpriteRenderer>();
-		Box(Child("PointZone", ring.RingObject), "PointZone", new Vector2(0.2f, 1.2f), new Vector2(0f, 0f));
+		Box(Child("PointZone", ring.RingObject), "PointZone", new Vector2(0.2f, 2f), new Vector2(0f, 0f));
 		return root;
 	}
 

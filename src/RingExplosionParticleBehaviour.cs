@@ -25,6 +25,8 @@ public class RingExplosionParticleBehaviour : ParticleBehaviour {
 		_ringMesh.color = _color;
 		_ringMesh.material = _material;
 		Update(particle, 0f);
+		// Drawn at its start size from its first frame, before its own LateUpdate has run.
+		_ringMesh.Refresh();
 	}
 
 	public override void Update(SimpleParticle particle, float t) {
