@@ -15,7 +15,7 @@ public static class Scenes {
 
 	private static GameObject _ringPrefab;
 	private static GameObject _coinPrefab;
-	private static Notification _notificationPrefab;
+	private static Notification[] _notificationPrefabs;
 	private static Character _randomCharacterPrefab;
 	private static GameObject _lockedCharacterPrefab;
 	private static GameObject _facebookCharacterPrefab;
@@ -36,12 +36,7 @@ public static class Scenes {
 			circle.color = new Color(1f, 0.85f, 0.1f);
 			return coin;
 		});
-		_notificationPrefab = EngineHost.Prefab(() => {
-			GameObject notification = new GameObject("Notification");
-			notification.AddComponent<Notification>().Weight = 5;
-			Label("NotificationText", notification, "KEEP GOING!");
-			return notification;
-		}).GetComponent<Notification>();
+		_notificationPrefabs = new Notification[] { CreateNotification(2, "NICE TRY!"), CreateNotification(5, "KEEP GOING!") };
 		_randomCharacterPrefab = EngineHost.Prefab(() => {
 			Character random = Placeholder("RandomCharacter").AddComponent<Character>();
 			random.DisplayName = "RANDOM";
@@ -101,7 +96,7 @@ public static class Scenes {
 		handler.ThemeHandler.GameHandler = handler;
 		handler.ThemeHandler.Themes = Themes;
 		handler.NotificationSystem = handlerObject.AddComponent<NotificationSystem>();
-		handler.NotificationSystem.Notifications = new Notification[] { _notificationPrefab };
+		handler.NotificationSystem.Notifications = _notificationPrefabs;
 		handler.NotificationSystem.NotificationUiParent = Child("Notifications", handler.GameOverCanvasGroup.gameObject).transform;
 	}
 
@@ -140,6 +135,15 @@ public static class Scenes {
 		ring.SpikesSpriteRenderer = Box(Placeholder("Spikes", root), "Enemy", new Vector2(0.5f, 0.5f), new Vector2(0f, 0.25f)).GetComponent<SpriteRenderer>();
 		Box(Child("PointZone", ring.RingObject), "PointZone", new Vector2(0.2f, 2f), new Vector2(0f, 0f));
 		return root;
+	}
+
+	private static Notification CreateNotification(int weight, string text) {
+		return EngineHost.Prefab(() => {
+			GameObject notification = new GameObject("Notification");
+			notification.AddComponent<Notification>().Weight = weight;
+			Label("NotificationText", notification, text);
+			return notification;
+		}).GetComponent<Notification>();
 	}
 
 	private static void AddCharacter(string name, int order, Character.UnlockType unlockType, float jumpStrengthPercentage) {

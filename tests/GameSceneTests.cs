@@ -49,7 +49,7 @@ public class GameSceneTests {
 	}
 
 	[Fact]
-	public void GameOverShowsTheHighscoreAndTheWeightiestNotificationWithItsSound() {
+	public void GameOverShowsTheHighscoreAndTheWeightiestNotificationWithItsOneShotSound() {
 		Session.Launch(() => PlayerPrefs.SetInt("HIGHSCORE", 7));
 		Session.Play("tap");
 		Session.ScorePoints(1);
@@ -57,7 +57,9 @@ public class GameSceneTests {
 		Assert.Contains("BestScoreLabel: BEST 7", gameOver);
 		Assert.Contains("NotificationText: KEEP GOING!", gameOver);
 		Assert.Contains("Heard: notification", gameOver);
+		Assert.DoesNotContain("NICE TRY!", gameOver);
 		Assert.DoesNotContain("Heard: gameover", gameOver);
+		Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), source => source.clip != null && source.clip.name == "notification");
 	}
 
 	[Fact]
