@@ -38,7 +38,7 @@ public class CharacterTests {
 	}
 
 	[Fact]
-	public void BrowsingFocusesTheCurrentCharacterAndOnlyAnUnlockedOneCanBeSelected() {
+	public void BrowsingFocusesAndSwaysTheCurrentCharacterAndOnlyAnUnlockedOneCanBeSelected() {
 		Session.Launch();
 		string screen = Session.Play("load CharacterScene", "wait 0.5", "look");
 		Assert.Contains("NameLabel: HOPPER", screen);
@@ -60,6 +60,10 @@ public class CharacterTests {
 		Assert.Contains("Locked: LOCKED", locked);
 		Assert.DoesNotContain("Select: SELECT", locked);
 		Assert.Contains("Scene: CharacterScene", locked);
+		HorizontalScroller scroller = UnityEngine.Object.FindObjectsOfType<HorizontalScroller>()[0];
+		Assert.Same(scroller.SelectedItem, Assert.Single(scroller.GetComponentsInChildren<RotationSway>()).gameObject);
+		Assert.NotEqual(0f, scroller.SelectedItem.transform.localRotation.eulerAngles.z);
+		Assert.All(scroller.GetComponentsInChildren<Character>(), c => Assert.True(c.gameObject == scroller.SelectedItem || c.transform.localRotation.eulerAngles == Vector3.zero));
 
 		Assert.Contains("Player Springer at", Session.Play("drag 320", "wait 0.5", "press Select", "wait 0.1", "look"));
 		Assert.Contains("NameLabel: SPRINGER", Session.Play("load CharacterScene", "wait 0.5", "look"));
