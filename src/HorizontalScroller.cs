@@ -52,12 +52,13 @@ public class HorizontalScroller : MonoBehaviour {
 			_scroll -= (Input.mousePosition.x - _lastPointerX) * Camera.main.orthographicSize * 2f / Screen.height;
 			_scroll = Mathf.Clamp(_scroll, 0f, (_items.Count - 1) * Spacing);
 			_lastPointerX = Input.mousePosition.x;
-		} else {
-			_scroll = Mathf.Lerp(_scroll, Mathf.RoundToInt(_scroll / Spacing) * Spacing, Time.deltaTime * 10f);
+		}
+		int nearest = Mathf.RoundToInt(_scroll / Spacing);
+		if(!_dragging) {
+			_scroll = Mathf.Lerp(_scroll, nearest * Spacing, Time.deltaTime * 10f);
 		}
 		LayOut();
 
-		int nearest = Mathf.RoundToInt(_scroll / Spacing);
 		if(_items.Count > 0 && _items[nearest] != SelectedItem) {
 			Select(_items[nearest]);
 		}
