@@ -68,8 +68,8 @@ public class CircleMesh : MonoBehaviour
                 i += 3;
             }
         }
-        _indices[i] = _segments;
-        _indices[i + 1] = 1;
+        _indices[i] = 1;
+        _indices[i + 1] = _segments;
         _indices[i + 2] = 0;
 
         // Update mesh.
@@ -122,6 +122,11 @@ public class CircleMesh : MonoBehaviour
         {
             Refresh();
         }
+    }
+
+    void OnDestroy()
+    {
+        Destroy(_mesh);
     }
 
     void RefreshArrays()

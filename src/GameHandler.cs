@@ -317,7 +317,7 @@ public class GameHandler : MonoBehaviour
         GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "Normal Gameplay", _score);
 
         Globals.ScoreToShare = _score;
-        Globals.PreviousScoreToHighScorePercentage = (float)_score / Highscore;
+        Globals.PreviousScoreToHighScorePercentage = Highscore > 0 ? (float)_score / Highscore : 0f;
         Globals.TotalGamesPlayed++;
 
         StartCoroutine(DelayedScreenshot_Co());

@@ -5,11 +5,10 @@ public class InitializationSceneHandler : MonoBehaviour
 {
     private float _timer;
     private float _delay = 2.0f;
+    private System.Action _selfPromoLoaded;
 
     void Awake()
     {
-        System.Action selfPromoLoaded = null;
-
         Application.targetFrameRate = 60;
 
 
@@ -29,9 +28,9 @@ public class InitializationSceneHandler : MonoBehaviour
         Localization.Initialize();
 
 
-        selfPromoLoaded = () =>
+        _selfPromoLoaded = () =>
         {
-            NorritroInterstitialAd.Loaded -= selfPromoLoaded;
+            NorritroInterstitialAd.Loaded -= _selfPromoLoaded;
 
             if (AdsHelper.IsAdsEnabled && Globals.AppLaunchCount > 1)
             {
@@ -41,7 +40,7 @@ public class InitializationSceneHandler : MonoBehaviour
             _timer += _delay;
         };
 
-        NorritroInterstitialAd.Loaded += selfPromoLoaded;
+        NorritroInterstitialAd.Loaded += _selfPromoLoaded;
         NorritroInterstitialAd.Load("com.norritro.hoppyhoop");
 
 
@@ -60,5 +59,10 @@ public class InitializationSceneHandler : MonoBehaviour
 
             SceneManager.LoadScene(levelName);
         }
+    }
+
+    void OnDestroy()
+    {
+        NorritroInterstitialAd.Loaded -= _selfPromoLoaded;
     }
 }

@@ -102,4 +102,9 @@ public class RectangleMesh : MonoBehaviour
             Refresh();
         }
     }
+
+    void OnDestroy()
+    {
+        Destroy(_mesh);
+    }
 }

@@ -143,6 +143,11 @@ public class RingMesh : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        Destroy(_mesh);
+    }
+
     void RefreshArrays()
     {
         _vertexCount = _segments * 2;

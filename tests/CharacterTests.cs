@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -35,6 +36,18 @@ public class CharacterTests {
 		string relaunch = Session.RunExample("wait 3\nlook\n");
 		Assert.Contains("Self-promotion ad shown", relaunch);
 		Assert.Contains("Player Springer at", relaunch);
+
+		// A self-promotion ad that loads only after the game scene has opened is not shown in play.
+		Session.Launch(() => {
+			Globals.AppLaunchCount = 1;
+			NorritroInterstitialAd.LoadHeldForTest = true;
+		});
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		NorritroInterstitialAd.FinishLoadForTest();
+		Console.SetOut(console);
+		Assert.DoesNotContain("Self-promotion ad shown", output.ToString());
 	}
 
 	[Fact]

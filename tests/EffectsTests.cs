@@ -66,13 +66,20 @@ public class EffectsTests {
 	}
 
 	/// <summary>
-	/// Checks the counts, and that every triangle points at a vertex that is there.
+	/// Checks the counts, and that every triangle points at a vertex that is there and is wound
+	/// clockwise, as the others, so that none is culled.
 	/// </summary>
 	private static Mesh AssertMesh(Component meshObject, int vertexCount, int indexCount) {
 		Mesh mesh = meshObject.GetComponent<MeshFilter>().mesh;
 		Assert.Equal(vertexCount, mesh.vertices.Length);
 		Assert.Equal(indexCount, mesh.triangles.Length);
 		Assert.All(mesh.triangles, index => Assert.InRange(index, 0, vertexCount - 1));
+		for(int i = 0; i < indexCount; i += 3) {
+			Vector3 a = mesh.vertices[mesh.triangles[i]];
+			Vector3 b = mesh.vertices[mesh.triangles[i + 1]];
+			Vector3 c = mesh.vertices[mesh.triangles[i + 2]];
+			Assert.True((b.x - a.x) * (c.y - a.y) - (b.y - a.y) * (c.x - a.x) < 0f, "triangle " + i / 3 + " is wound anticlockwise");
+		}
 		return mesh;
 	}
 }
