@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -42,12 +41,7 @@ public class CharacterTests {
 			Globals.AppLaunchCount = 1;
 			NorritroInterstitialAd.LoadHeldForTest = true;
 		});
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		NorritroInterstitialAd.FinishLoadForTest();
-		Console.SetOut(console);
-		Assert.DoesNotContain("Self-promotion ad shown", output.ToString());
+		Assert.DoesNotContain("Self-promotion ad shown", Session.Printed(NorritroInterstitialAd.FinishLoadForTest));
 	}
 
 	[Fact]

@@ -27,13 +27,19 @@ public static class Session {
 	}
 
 	public static string Play(params string[] lines) {
+		return Printed(() => {
+			foreach(string line in lines) {
+				Commands.Run(line);
+			}
+		});
+	}
+
+	public static string Printed(Action action) {
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
 		try {
-			foreach(string line in lines) {
-				Commands.Run(line);
-			}
+			action();
 		} finally {
 			Console.SetOut(console);
 		}
