@@ -71,9 +71,9 @@ public class CharacterSceneHandler : MonoBehaviour {
 			// fields let selection and unlock code treat it like the real character.
 			if(character.IsLocked) {
 				if(character.CharacterUnlockType == Character.UnlockType.Facebook) {
-					obj = Instantiate(facebookCharacterPrefab) as GameObject;
+					obj = Instantiate(facebookCharacterPrefab);
 				} else {
-					obj = Instantiate(lockedCharacterPrefab) as GameObject;
+					obj = Instantiate(lockedCharacterPrefab);
 				}
 
 				Character comp = obj.AddComponent<Character>();

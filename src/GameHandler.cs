@@ -231,7 +231,7 @@ public class GameHandler : MonoBehaviour
 
     private void SpawnRing()
     {
-        GameObject ringGameObject = (GameObject)Instantiate(GetRandomRingPrefab());
+        GameObject ringGameObject = Instantiate(GetRandomRingPrefab());
         ringGameObject.transform.position = new Vector3(MainCamera.transform.position.x + _screenWidthInWorldCoordinates + 4.0f, _floorY, 0.0f);
         ringGameObject.transform.rotation = Quaternion.identity;
 
@@ -250,7 +250,7 @@ public class GameHandler : MonoBehaviour
 
         if (spawnCoins)
         {
-            GameObject obstacleGameObject = (GameObject)Instantiate(CoinPrefab);
+            GameObject obstacleGameObject = Instantiate(CoinPrefab);
             obstacleGameObject.transform.position = new Vector3(ringGameObject.transform.position.x + Random.Range(1.5f, space + 2.3f), _floorY + Random.Range(1.0f, 3.0f), 3.0f);
             obstacleGameObject.transform.rotation = Quaternion.identity;
         }
