@@ -250,9 +250,9 @@ public class GameHandler : MonoBehaviour
 
         if (spawnCoins)
         {
-            GameObject obstacleGameObject = Instantiate(CoinPrefab);
-            obstacleGameObject.transform.position = new Vector3(ringGameObject.transform.position.x + Random.Range(1.5f, space + 2.3f), _floorY + Random.Range(1.0f, 3.0f), 3.0f);
-            obstacleGameObject.transform.rotation = Quaternion.identity;
+            GameObject coinGameObject = Instantiate(CoinPrefab);
+            coinGameObject.transform.position = new Vector3(ringGameObject.transform.position.x + Random.Range(1.5f, space + 2.3f), _floorY + Random.Range(1.0f, 3.0f), 3.0f);
+            coinGameObject.transform.rotation = Quaternion.identity;
         }
 
 
