@@ -313,7 +313,7 @@ public class GameHandler : MonoBehaviour
         }
 
 
-        SimpleSocial.SubmitScore(_score, "YOUR_LEADERBOARD_ID");
+        SimpleSocial.SubmitScore(_score, Globals.LEADERBOARD_ID);
         GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "Normal Gameplay", _score);
 
         Globals.ScoreToShare = _score;
