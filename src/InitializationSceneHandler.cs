@@ -55,9 +55,7 @@ public class InitializationSceneHandler : MonoBehaviour
         _timer += Time.deltaTime;
         if (_timer > _delay)
         {
-            string levelName = "GameScene";
-
-            SceneManager.LoadScene(levelName);
+            SceneManager.LoadScene("GameScene");
         }
     }
 
